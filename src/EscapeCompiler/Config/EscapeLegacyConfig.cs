@@ -252,7 +252,7 @@ namespace EscapeCompiler.Config
                 {
                     // Each subconfig is fully loaded and linked on its own, using only its own
                     // entries and those of its own subconfigs.
-                    EscapeLegacyConfig subconfigObj = LoadConfig(Path.GetDirectoryName(path) + @"\" + Path.GetFileName(subconfig));
+                    EscapeLegacyConfig subconfigObj = LoadConfig(Path.Combine(Path.GetDirectoryName(path), Path.GetFileName(subconfig)));
 
                     foreach(KeyValuePair<string, ModConfig> entry in subconfigObj.ModDic)
                     {
