@@ -57,9 +57,9 @@ namespace EscapeCompiler.Build
 
         public EscapeFile(string root, string fileToLoad, string virtualroot) : this(root, fileToLoad)
         {
-            // No separator is added, so with "Units" and "a" the result is "Unitsa"; if the
-            // relative folder is empty, the result is "Units".
-            this.VirtualFilepath = virtualroot + this.VirtualFilepath;
+            // Joined with the platform's separator, so with "Units" and "a" the result is
+            // "Units\a" on Windows; if the relative folder is empty, the result is "Units".
+            this.VirtualFilepath = Path.Combine(virtualroot, this.VirtualFilepath);
         }
 
         public EscapeFile ReplacePlaceholder(Dictionary<string,string> replace)
