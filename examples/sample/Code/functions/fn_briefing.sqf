@@ -1,0 +1,1 @@
+hint "{* MOD *} on {* ISLANDNAME *}";

@@ -1,0 +1,1 @@
+unitClasses = ["blue_rifleman", "blue_medic"];

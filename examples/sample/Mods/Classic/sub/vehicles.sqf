@@ -1,0 +1,1 @@
+vehicleClasses = ["blue_truck"];
