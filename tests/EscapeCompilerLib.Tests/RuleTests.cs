@@ -45,7 +45,7 @@ namespace EscapeCompilerLib.Tests
         }
 
         [Fact]
-        public void PackMission_AppendsDevVersionOnlyToConfigVersionAndSkipsMissingFolder()
+        public void PackMission_AppendsDevVersionOnlyToConfigVersionAndThrowsOnMissingFolder()
         {
             var config = EscapeLegacyConfig.LoadConfig(JobTests.SampleConfig);
             config.Replace.Remove("VERSION");
@@ -55,9 +55,9 @@ namespace EscapeCompilerLib.Tests
             builder.PackMission(config.MissionList[0], outdir);
             Assert.Equal("#define VERSION \"{* VERSION *}\"\n", PboReader.Read(Path.Combine(outdir, "Escape.sandbox.pbo")).Text("defines.hpp"));
 
-            // The packing error is logged, not thrown.
+            // The packing error reaches the caller.
             var missing = Path.Combine(outdir, "missing");
-            builder.PackMission(config.MissionList[0], missing);
+            Assert.Throws<DirectoryNotFoundException>(() => builder.PackMission(config.MissionList[0], missing));
             Assert.False(Directory.Exists(missing));
         }
     }

@@ -121,8 +121,8 @@ namespace EscapeCompiler.Build
                 "PackedWith","Escape Dev Compiler v0.1",
                 "Git SHA",Sha
             };
-            // Packing errors are logged inside PackPBO and not rethrown, so the success message
-            // below is logged anyway.
+            // Packing errors are logged inside PackPBO and rethrown, so the success message below
+            // is logged only when the archive was written.
             PBOPacker.PackPBO(Path.Combine(outdir,cfg.Name + ".pbo"), FilesInPbo, properties);
            
             log.Debug("Packing {MissionName} successfull", cfg.Name);

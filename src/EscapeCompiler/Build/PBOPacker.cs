@@ -66,6 +66,7 @@ namespace EscapeCompiler.Build
             catch(Exception e)
             {
                 log.Error("Error packing {PboName}:{Error}",pboName,e.Message);
+                throw;
             }
         }
     }

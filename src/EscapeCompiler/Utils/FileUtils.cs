@@ -19,8 +19,9 @@ namespace EscapeCompiler.Utils
             Uri folder1 = new Uri(basePath);
             Uri file2 = new Uri(fullPath);
 
-            // Uri paths use forward slashes; they are turned back into backslashes.
-            return folder1.MakeRelativeUri(file2).ToString().Replace("/",@"\");
+            // Uri paths are escaped and use forward slashes; they are unescaped and turned back
+            // into backslashes.
+            return Uri.UnescapeDataString(folder1.MakeRelativeUri(file2).ToString()).Replace("/",@"\");
         }
     }
 }
