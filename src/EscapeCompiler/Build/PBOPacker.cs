@@ -57,7 +57,7 @@ namespace EscapeCompiler.Build
                         byte[] hash = sha1.ComputeHash(stream);
 
                         stream.WriteByte(0);
-                        stream.Write(hash, 0, 20);
+                        stream.Write(hash, 0, hash.Length);
 
                         stream.Close();
                     }
