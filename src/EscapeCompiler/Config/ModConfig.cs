@@ -43,15 +43,15 @@ namespace EscapeCompiler.Config
             }
         }
 
-        private string _unitsclass;
+        private string _unitclasspath;
         public string UnitclassPath
         {
-            get => _unitsclass;
+            get => _unitclasspath;
             set
             {
-                if (string.Equals(_unitsclass, value, StringComparison.Ordinal))
+                if (string.Equals(_unitclasspath, value, StringComparison.Ordinal))
                     return;
-                _unitsclass = value;
+                _unitclasspath = value;
                 OnPropertyChanged(EscapeCompilerLib.PropertyChangedArgs.UnitclassPath);
             }
         }

@@ -16,12 +16,12 @@ namespace EscapeCompiler.Utils
             {
                 basePath += @"\";
             }
-            Uri folder1 = new Uri(basePath);
-            Uri file2 = new Uri(fullPath);
+            Uri baseUri = new Uri(basePath);
+            Uri fileUri = new Uri(fullPath);
 
             // Uri paths are escaped and use forward slashes; they are unescaped and turned back
             // into backslashes.
-            return Uri.UnescapeDataString(folder1.MakeRelativeUri(file2).ToString()).Replace("/",@"\");
+            return Uri.UnescapeDataString(baseUri.MakeRelativeUri(fileUri).ToString()).Replace("/",@"\");
         }
     }
 }
