@@ -81,8 +81,7 @@ namespace EscapeCompiler.Build
                 counter++;
             }
             replaceDic.Add("PLAYERSIDE", cfg.Mod.Playerside.ToString());
-            var version = cfg.Mod.Flavor + " " + cfg.Mod.PlayerFaction + " vs " + cfg.Mod.OpforFaction;
-            replaceDic.Add("MOD", version);
+            replaceDic.Add("MOD", cfg.Mod.Flavor + " " + cfg.Mod.PlayerFaction + " vs " + cfg.Mod.OpforFaction);
             replaceDic.Add("REQUIRE", "");
             replaceDic.Add("ISLANDNAME", cfg.Terrain.DisplayName);
             replaceDic.Add("RELEASE", "Development");

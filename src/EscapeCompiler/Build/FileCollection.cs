@@ -20,8 +20,7 @@ namespace EscapeCompiler.Build
         {
             foreach(var filePath in Directory.EnumerateFiles(folder, "*", SearchOption.AllDirectories))
             {
-                var file = new EscapeFile(folder, filePath);
-                Files.Add(file);
+                Files.Add(new EscapeFile(folder, filePath));
             }
         }
 
@@ -32,8 +31,7 @@ namespace EscapeCompiler.Build
         {
             foreach (var filePath in Directory.EnumerateFiles(folder, "*", SearchOption.AllDirectories))
             {
-                var file = new EscapeFile(folder, filePath, virtualRoot);
-                Files.Add(file);
+                Files.Add(new EscapeFile(folder, filePath, virtualRoot));
             }
         }
 

@@ -314,9 +314,9 @@ namespace EscapeCompiler.Config
                 }
                 // The public lists are filled only from the dictionaries, so each name appears at
                 // most once.
-                config.MissionList.AddRange(config.MissionDic.Values.ToList());
-                config.TerrainList.AddRange(config.TerrainDic.Values.ToList());
-                config.ModList.AddRange(config.ModDic.Values.ToList());
+                config.MissionList.AddRange(config.MissionDic.Values);
+                config.TerrainList.AddRange(config.TerrainDic.Values);
+                config.ModList.AddRange(config.ModDic.Values);
                 return config;
             }
             catch(Exception ex)
